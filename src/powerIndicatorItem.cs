@@ -33,8 +33,6 @@ public class powerIndicatorItem : MonoBehaviour {
 	void Start () {
 		thisTransform = transform ;
 		thisRender = renderer;
-        // Runs on a fixed 0.01 s repeat instead of Update, yet still scales by Time.deltaTime,
-        // which is the last frame's length, not the repeat interval.
         InvokeRepeating("Updates",0f,0.01f);
 	}
     void SetSpriteAnimation(int colCount ,int rowCount ,int rowNumber ,int colNumber,int totalCells,int fps)
@@ -79,11 +77,11 @@ public class powerIndicatorItem : MonoBehaviour {
         if (thisRender.enabled){
 			backGroundRender.enabled = true;
 			backGroundRender2.enabled = true;
-            count += speed * Time.deltaTime;
+            count += speed * 0.01f;
             float scale = Mathf.Sin (count);
             // Sine adds a swing of plus or minus 1 on every axis around twice the target scale.
             Vector3 newScale = target * 2 + new Vector3 (scale,scale,scale);
-            Vector3 currentScale = Vector3.MoveTowards (backGround.localScale,newScale,Time.deltaTime * 10); 
+            Vector3 currentScale = Vector3.MoveTowards (backGround.localScale,newScale,0.01f * 10); 
             backGround.localScale = currentScale ;
 			
 		}

@@ -17,12 +17,12 @@ public class scoreDisplayer : MonoBehaviour {
 			}
 		// Score rate is multiplied by player.health, so it stops growing at health 0 and returns
 		// early below 0.
-		score += incrementSpeed * Time.deltaTime * player.health;
+		score += incrementSpeed * 0.05f * player.health;
 		myText.text = string.Empty + Mathf.Round(score);
 		// At zero health the text slides sideways until it leaves the view and OnBecameInvisible
 		// destroys it.
 		if(player.health == 0 ){
-			transform.Translate(Time.deltaTime*40,0,0);
+			transform.Translate(0.05f*40,0,0);
 			}
 	}
 	void OnBecameInvisible(){

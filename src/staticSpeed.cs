@@ -5,7 +5,7 @@ public class staticSpeed : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-	
+		scrollingSpeed.y = -30f;
 		}
 	
 	// Update is called once per frame

@@ -14,7 +14,6 @@ public class JobTests {
 		Time.time = 0;
 		PlayerPrefs.DeleteAll();
 		scoreDisplayer.score = 0;
-		staticSpeed.scrollingSpeed = new Vector3(0, -30, 0);
 		shieldPosition.transisitionState = 0;
 	}
 
@@ -54,6 +53,9 @@ public class JobTests {
 		staticSpeed.scrollingSpeed = new Vector3(0, -60, 0);
 		Run(1);
 		Assert.Equal(-60, staticSpeed.scrollingSpeed.y);
+		Host.Load("game");
+		Run(1);
+		Assert.Equal(-30.001f, staticSpeed.scrollingSpeed.y, 3);
 	}
 
 	[Fact]
@@ -66,15 +68,15 @@ public class JobTests {
 	public void ScoreGrowsWithHealthStandsBelow0AndSlidesOutAt0 () {
 		TextMesh text = Named("score").GetComponent<TextMesh>();
 		Run(4);
-		Assert.Equal("4", text.text);
+		Assert.Equal("10", text.text);
 		player.health = -1;
 		Run(5);
-		Assert.Equal(4, scoreDisplayer.score, 3);
+		Assert.Equal(10, scoreDisplayer.score, 3);
 		player.health = 0;
-		Run(5);
-		Assert.Equal(-8.4f, text.transform.position.x, 3);
+		Host.Frame(0.1f);
+		Assert.Equal(-6, text.transform.position.x, 3);
 		Run(80);
-		Assert.Equal(4, scoreDisplayer.score, 3);
+		Assert.Equal(10, scoreDisplayer.score, 3);
 		Assert.Null(Named("score"));
 	}
 
@@ -158,6 +160,8 @@ public class JobTests {
 		powerIndicatorItem indicator = Named("indicator").GetComponent<powerIndicatorItem>();
 		indicator.speed = 0;
 		Time.time = 3;
+		Host.Frame(0.1f);
+		Assert.Equal(1.058f, indicator.backGround.localScale.x, 3);
 		Run(10);
 		Assert.Equal(new Vector2(0.75f, 0.5f), indicator.mat.GetTextureOffset("_MainTex"));
 		Assert.Equal(new Vector2(0.25f, 0.5f), indicator.mat.GetTextureScale("_MainTex"));
@@ -189,12 +193,12 @@ public class JobTests {
 	[Fact]
 	public void EndMenuSavesAHigherBestAndItsButtonsHandOverAndLoad () {
 		gameEndMenu menu = StartMenu();
-		Assert.Equal(2, PlayerPrefs.GetFloat("gamebestScore"));
-		Assert.Equal("best    :  2", menu.bestScoreTxtMesh.text);
-		Assert.Equal("Height :  2", menu.currentScoreTxtMesh.text);
+		Assert.Equal(5, PlayerPrefs.GetFloat("gamebestScore"));
+		Assert.Equal("best    :  5", menu.bestScoreTxtMesh.text);
+		Assert.Equal("Height :  5", menu.currentScoreTxtMesh.text);
 		Click(300, 700);
 		Click(150, 300);
-		Assert.Equal(2, PlayerPrefs.GetFloat("bestScore"));
+		Assert.Equal(5, PlayerPrefs.GetFloat("bestScore"));
 		Assert.Null(Object.FindObjectOfType<gameEndMenu>());
 		PlayerPrefs.SetFloat("gamebestScore", 200);
 		Assert.Equal("best    :  200", StartMenu().bestScoreTxtMesh.text);
@@ -203,13 +207,13 @@ public class JobTests {
 		StartMenu();
 		PlayerPrefs.DeleteAll();
 		Click(450, 300);
-		Assert.Equal(2, PlayerPrefs.GetFloat("score"));
+		Assert.Equal(5, PlayerPrefs.GetFloat("score"));
 		Assert.Equal("highScores", Application.loadedLevelName);
 		StartMenu();
 		PlayerPrefs.DeleteAll();
 		Input.Press(KeyCode.Space);
 		Run(1);
-		Assert.Equal(2, PlayerPrefs.GetFloat("score"));
+		Assert.Equal(5, PlayerPrefs.GetFloat("score"));
 		Assert.Null(Object.FindObjectOfType<gameEndMenu>());
 	}
 
@@ -221,8 +225,8 @@ public class JobTests {
 		Program.Main();
 		string shown = output.ToString();
 		Assert.Contains("shuriken right  position (11.56, 9.59, -5)", shown);
-		Assert.Contains("text \"Height :  2\"", shown);
-		Assert.Contains("level highScores: score 2, bestScore 2", shown);
+		Assert.Contains("text \"Height :  5\"", shown);
+		Assert.Contains("level highScores: score 5, bestScore 5", shown);
 		Assert.EndsWith("menu\n", shown);
 	}
 }
