@@ -81,8 +81,7 @@ public class powerIndicatorItem : MonoBehaviour {
             float scale = Mathf.Sin (count);
             // Sine adds a swing of plus or minus 1 on every axis around twice the target scale.
             Vector3 newScale = target * 2 + new Vector3 (scale,scale,scale);
-            Vector3 currentScale = Vector3.MoveTowards (backGround.localScale,newScale,0.01f * 10); 
-            backGround.localScale = currentScale ;
+            backGround.localScale = Vector3.MoveTowards (backGround.localScale,newScale,0.01f * 10); 
 			
 		}
 		

@@ -36,8 +36,7 @@ public class verticalMovementEnemy : MonoBehaviour {
 		// ±8 before it could flip again.
 		if(Time.timeSinceLevelLoad - changedTime > 0.3f){
 			changedTime = Time.timeSinceLevelLoad;
-			Vector3 currentPosition = myTransform.position;
-			if(currentPosition.x >8){
+			if(myTransform.position.x >8){
 				moveMentSpeed *= -1;
 				myTransform.localScale = new Vector3(.37627542f,.7762754f,7.2f);
 				}else if(myTransform.position.x < -8){
